@@ -139,8 +139,8 @@ public class UIControl : MonoBehaviour {
 
 	void Update () {
 		// change bar size and color
-		progressBar.rectTransform.sizeDelta = Vector2.Lerp(new Vector2 (0f, 14.4f), new Vector2 (100f, 14.4f), Map(levelTime, startlevelTime, 0f, 0f, 100f) / 100f);
-		progressBar.color = Color.Lerp(Color.red, Color.green, Map(levelTime, startlevelTime, 0f, 0f, 100f) / 100f);
+		progressBar.rectTransform.sizeDelta = Vector2.Lerp(new Vector2 (0f, 14.4f), new Vector2 (100f, 14.4f), Map(levelTime, 0f, startlevelTime, 0f, 100f) / 100f);
+		progressBar.color = Color.Lerp(Color.red, Color.green, Map(levelTime, 0f, startlevelTime, 0f, 100f) / 100f);
 
 		// change tex based in ammount
 		if(ppwgm.pickups >= 0 && ppwgm.pickups < winValue / 3f)

@@ -1,0 +1,135 @@
+using ParticlePlayground;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The game's scene as the example builds it; a frame is a quarter second.
+public class UIControlTests {
+
+	static UIControl Start (int levelTime, int winValue) {
+		UIControl ui = GameScene.Build(levelTime, winValue);
+		Scene.RunFrame(0.25f);
+		return ui;
+	}
+
+	static void Toggle (UIControl ui, string type) {
+		ui.StateToggled(GameScene.Find<Toggle>(type));
+	}
+
+	[Fact]
+	public void TimerCountsDownFromTheStartButtonAndStopsAtZero () {
+		UIControl ui = Start(125, 9);
+		Button button = GameScene.Find<Button>("StartButton");
+		ui.ButtonPressed(button);
+		Assert.False(button.gameObject.activeSelf);
+		Assert.False(ui.bgImage.gameObject.activeSelf);
+
+		GameScene.Frames(0.75f);
+		Assert.Null(ui.timer.text);
+		Scene.RunFrame(0.25f);
+		Assert.Equal("02:05", ui.timer.text);
+		GameScene.Frames(1);
+		Assert.Equal("02:04", ui.timer.text);
+		GameScene.Frames(130);
+		Assert.Equal("00:00", ui.timer.text);
+		Assert.Equal(0, ui.levelTime);
+	}
+
+	[Fact]
+	public void ProgressBarShrinksAndReddensWithTheRemainingTime () {
+		UIControl ui = Start(4, 9);
+		Assert.Equal(100, ui.progressBar.rectTransform.sizeDelta.x);
+		Assert.Equal(1, ui.progressBar.color.g);
+
+		ui.ButtonPressed(GameScene.Find<Button>("StartButton"));
+		GameScene.Frames(2.25f);
+		Assert.Equal(2, ui.levelTime);
+		Assert.Equal(50, ui.progressBar.rectTransform.sizeDelta.x);
+		Assert.Equal(0.5f, ui.progressBar.color.r);
+		Assert.Equal(0.5f, ui.progressBar.color.g);
+	}
+
+	[Fact]
+	public void EmitterTextureFollowsThePickupsByThirdsOfWinValue () {
+		UIControl ui = Start(60, 9);
+		int[][] pickupsAndTexture = { new[] { 2, 0 }, new[] { 3, 1 }, new[] { 6, 2 }, new[] { 9, 3 } };
+		foreach (int[] p in pickupsAndTexture) {
+			ui.ppwgm.pickups = p[0];
+			Scene.RunFrame(0.25f);
+			Assert.Same(ui.emitterTextures[p[1]], ui.emitterMat.mainTexture);
+		}
+	}
+
+	[Fact]
+	public void ClickOnTheBackgroundPlacesTheFirstToggledType () {
+		UIControl ui = Start(60, 9);
+		GameScene.Mouse(2, 1, "Fire1");
+		Assert.Empty(GameScene.Placed(ui));
+
+		Toggle(ui, "Repellent");
+		Toggle(ui, "Attractor");
+		GameScene.Mouse(2, 1, "Fire1");
+		GameObject placed = Assert.Single(GameScene.Placed(ui));
+		Assert.Equal("Attractor", placed.name);
+		Assert.True(Vector3.Distance(new Vector3(-2, 5.43f, 4.28f), placed.transform.position) < 1e-4f);
+
+		// Another collider in front of the background takes the click.
+		GameObject wall = new GameObject("Wall");
+		wall.AddComponent<Collider>().transform.position = new Vector3(-3, 4.43f, 6);
+		GameScene.Mouse(3, 0, "Fire1");
+		Assert.Single(GameScene.Placed(ui));
+
+		Toggle(ui, "Attractor");
+		GameScene.Mouse(4, 0, "Fire1");
+		Assert.Equal("Repellent", GameScene.Placed(ui)[1].name);
+		Toggle(ui, "Repellent");
+		GameScene.Mouse(5, 0, "Fire1");
+		Assert.Equal(2, GameScene.Placed(ui).Length);
+	}
+
+	[Fact]
+	public void ReflectorTurnsWithTheMouseUntilFire2 () {
+		UIControl ui = Start(60, 9);
+		Toggle(ui, "Reflector");
+		GameScene.Mouse(0, 0, "Fire1");
+		Assert.True(ui.editMode);
+		Transform reflector = GameScene.Placed(ui)[0].transform;
+
+		GameScene.Mouse(-10, 0);
+		Assert.Equal(10, GameScene.Turn(reflector), 3);
+		GameScene.Mouse(-4, 0, "Fire1");
+		Assert.Equal(4, GameScene.Turn(reflector), 3);
+		Assert.Single(GameScene.Placed(ui));
+
+		GameScene.Mouse(-4, 0, "Fire2");
+		Assert.False(ui.editMode);
+		GameScene.Mouse(-20, 0);
+		Assert.Equal(4, GameScene.Turn(reflector), 3);
+	}
+
+	[Fact]
+	public void ReachingWinValueMovesToTheNextLevelOnceAndCyclesAfterFour () {
+		UIControl ui = Start(60, 3);
+		OnPlaygroundParticle particleEnter = ui.ppwgm.OnParticlePickup;
+		for (int i = 0; i < 4; i++)
+			particleEnter(new PlaygroundEventParticle());
+		Assert.Equal(4, ui.ppwgm.pickups);
+		GameScene.Frames(1.5f);
+
+		Assert.Equal(1, ui.currentLevel);
+		Assert.Equal(new[] { 30f, 4.43f, 18f }, new[] { Camera.main.transform.position.x, Camera.main.transform.position.y, Camera.main.transform.position.z });
+		Assert.Equal(180, ui.levelTime);
+		Assert.Equal(0, ui.ppwgm.pickups);
+		Assert.Equal(ui.routerLevelPos[1].position.x, ui.router.position.x);
+		Assert.Equal(ui.receiverLevelPos[1].position.x, ui.receiver.position.x);
+
+		for (int level = 2; level <= 4; level++) {
+			for (int i = 0; i < 3; i++)
+				particleEnter(new PlaygroundEventParticle());
+			GameScene.Frames(1.5f);
+		}
+		Assert.Equal(0, ui.currentLevel);
+		Assert.Equal(0, Camera.main.transform.position.x);
+		Assert.Equal(ui.routerLevelPos[0].position.x, ui.router.position.x);
+	}
+}
