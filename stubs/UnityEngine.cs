@@ -302,6 +302,7 @@ namespace UnityEngine {
 			objects.Clear();
 			coroutines.Clear();
 			Input.held.Clear();
+			Input.mousePosition = new Vector3();
 		}
 
 		// Start once, then Update, on each MonoBehaviour of an active GameObject, then the

@@ -7,30 +7,30 @@ using Xunit;
 public class UIControlTests {
 
 	static UIControl Start (int levelTime, int winValue) {
-		UIControl ui = GameScene.Build(levelTime, winValue);
+		UIControl ui = Scenes.Game(levelTime, winValue);
 		Scene.RunFrame(0.25f);
 		return ui;
 	}
 
 	static void Toggle (UIControl ui, string type) {
-		ui.StateToggled(GameScene.Find<Toggle>(type));
+		ui.StateToggled(Scenes.Find<Toggle>(type));
 	}
 
 	[Fact]
 	public void TimerCountsDownFromTheStartButtonAndStopsAtZero () {
 		UIControl ui = Start(125, 9);
-		Button button = GameScene.Find<Button>("StartButton");
+		Button button = Scenes.Find<Button>("StartButton");
 		ui.ButtonPressed(button);
 		Assert.False(button.gameObject.activeSelf);
 		Assert.False(ui.bgImage.gameObject.activeSelf);
 
-		GameScene.Frames(0.75f);
+		Scenes.Frames(0.75f);
 		Assert.Null(ui.timer.text);
 		Scene.RunFrame(0.25f);
 		Assert.Equal("02:05", ui.timer.text);
-		GameScene.Frames(1);
+		Scenes.Frames(1);
 		Assert.Equal("02:04", ui.timer.text);
-		GameScene.Frames(130);
+		Scenes.Frames(130);
 		Assert.Equal("00:00", ui.timer.text);
 		Assert.Equal(0, ui.levelTime);
 	}
@@ -41,8 +41,8 @@ public class UIControlTests {
 		Assert.Equal(100, ui.progressBar.rectTransform.sizeDelta.x);
 		Assert.Equal(1, ui.progressBar.color.g);
 
-		ui.ButtonPressed(GameScene.Find<Button>("StartButton"));
-		GameScene.Frames(2.25f);
+		ui.ButtonPressed(Scenes.Find<Button>("StartButton"));
+		Scenes.Frames(2.25f);
 		Assert.Equal(2, ui.levelTime);
 		Assert.Equal(50, ui.progressBar.rectTransform.sizeDelta.x);
 		Assert.Equal(0.5f, ui.progressBar.color.r);
@@ -63,48 +63,48 @@ public class UIControlTests {
 	[Fact]
 	public void ClickOnTheBackgroundPlacesTheFirstToggledType () {
 		UIControl ui = Start(60, 9);
-		GameScene.Mouse(2, 1, "Fire1");
-		Assert.Empty(GameScene.Placed(ui));
+		Scenes.Mouse(2, 1, "Fire1");
+		Assert.Empty(Scenes.Placed(ui));
 
 		Toggle(ui, "Repellent");
 		Toggle(ui, "Attractor");
-		GameScene.Mouse(2, 1, "Fire1");
-		GameObject placed = Assert.Single(GameScene.Placed(ui));
+		Scenes.Mouse(2, 1, "Fire1");
+		GameObject placed = Assert.Single(Scenes.Placed(ui));
 		Assert.Equal("Attractor", placed.name);
 		Assert.True(Vector3.Distance(new Vector3(-2, 5.43f, 4.28f), placed.transform.position) < 1e-4f);
 
 		// Another collider in front of the background takes the click.
 		GameObject wall = new GameObject("Wall");
 		wall.AddComponent<Collider>().transform.position = new Vector3(-3, 4.43f, 6);
-		GameScene.Mouse(3, 0, "Fire1");
-		Assert.Single(GameScene.Placed(ui));
+		Scenes.Mouse(3, 0, "Fire1");
+		Assert.Single(Scenes.Placed(ui));
 
 		Toggle(ui, "Attractor");
-		GameScene.Mouse(4, 0, "Fire1");
-		Assert.Equal("Repellent", GameScene.Placed(ui)[1].name);
+		Scenes.Mouse(4, 0, "Fire1");
+		Assert.Equal("Repellent", Scenes.Placed(ui)[1].name);
 		Toggle(ui, "Repellent");
-		GameScene.Mouse(5, 0, "Fire1");
-		Assert.Equal(2, GameScene.Placed(ui).Length);
+		Scenes.Mouse(5, 0, "Fire1");
+		Assert.Equal(2, Scenes.Placed(ui).Length);
 	}
 
 	[Fact]
 	public void ReflectorTurnsWithTheMouseUntilFire2 () {
 		UIControl ui = Start(60, 9);
 		Toggle(ui, "Reflector");
-		GameScene.Mouse(0, 0, "Fire1");
+		Scenes.Mouse(0, 0, "Fire1");
 		Assert.True(ui.editMode);
-		Transform reflector = GameScene.Placed(ui)[0].transform;
+		Transform reflector = Scenes.Placed(ui)[0].transform;
 
-		GameScene.Mouse(-10, 0);
-		Assert.Equal(10, GameScene.Turn(reflector), 3);
-		GameScene.Mouse(-4, 0, "Fire1");
-		Assert.Equal(4, GameScene.Turn(reflector), 3);
-		Assert.Single(GameScene.Placed(ui));
+		Scenes.Mouse(-10, 0);
+		Assert.Equal(10, Scenes.Turn(reflector), 3);
+		Scenes.Mouse(-4, 0, "Fire1");
+		Assert.Equal(4, Scenes.Turn(reflector), 3);
+		Assert.Single(Scenes.Placed(ui));
 
-		GameScene.Mouse(-4, 0, "Fire2");
+		Scenes.Mouse(-4, 0, "Fire2");
 		Assert.False(ui.editMode);
-		GameScene.Mouse(-20, 0);
-		Assert.Equal(4, GameScene.Turn(reflector), 3);
+		Scenes.Mouse(-20, 0);
+		Assert.Equal(4, Scenes.Turn(reflector), 3);
 	}
 
 	[Fact]
@@ -114,7 +114,7 @@ public class UIControlTests {
 		for (int i = 0; i < 4; i++)
 			particleEnter(new PlaygroundEventParticle());
 		Assert.Equal(4, ui.ppwgm.pickups);
-		GameScene.Frames(1.5f);
+		Scenes.Frames(1.5f);
 
 		Assert.Equal(1, ui.currentLevel);
 		Assert.Equal(new[] { 30f, 4.43f, 18f }, new[] { Camera.main.transform.position.x, Camera.main.transform.position.y, Camera.main.transform.position.z });
@@ -126,7 +126,7 @@ public class UIControlTests {
 		for (int level = 2; level <= 4; level++) {
 			for (int i = 0; i < 3; i++)
 				particleEnter(new PlaygroundEventParticle());
-			GameScene.Frames(1.5f);
+			Scenes.Frames(1.5f);
 		}
 		Assert.Equal(0, ui.currentLevel);
 		Assert.Equal(0, Camera.main.transform.position.x);

@@ -2,15 +2,13 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 
-// Builds the game's scene as the Unity scene holds it: four levels 30 apart along x.
-public static class GameScene {
+// Builds the scenes as Unity would load them, each in place of the one before.
+public static class Scenes {
 
-	public static UIControl Build (int levelTime, int winValue) {
+	// The game: four levels 30 apart along x.
+	public static UIControl Game (int levelTime, int winValue) {
 		Scene.Clear();
-		GameObject camera = new GameObject("Main Camera") { tag = "MainCamera" };
-		camera.AddComponent<Camera>();
-		camera.transform.position = new Vector3(0, 4.43f, 18);
-		camera.transform.rotation = Quaternion.Euler(0, 180, 0);
+		MainCamera(new Vector3(0, 4.43f, 18)).rotation = Quaternion.Euler(0, 180, 0);
 		Collider background = new GameObject("Background") { tag = "itemBackground" }.AddComponent<Collider>();
 		background.transform.position = new Vector3(45, 4.43f, 4);
 		background.size = new Vector3(150, 30, 0.5f);
@@ -42,6 +40,43 @@ public static class GameScene {
 		ui.ppwgm = ui.receiver.gameObject.AddComponent<ParticlePickupWithGlobalManipulator>();
 		ui.ppwgm.uiControl = ui;
 		return ui;
+	}
+
+	// A water plane of one world unit a cell, facing the camera, with a mask wall in column
+	// size * 5 / 8 from row 2 to row size - 3.
+	public static WaveGrid Water (int size) {
+		Scene.Clear();
+		MainCamera(new Vector3(0, 0, -10));
+		Collider plane = new GameObject("Water").AddComponent<Collider>();
+		plane.size = new Vector3(size, size, 0.1f);
+		plane.gameObject.AddComponent<Renderer>();
+		WaveGrid water = plane.gameObject.AddComponent<WaveGrid>();
+		water.size = size;
+		water.slowdown = 0.98f;
+		water.colorCorrection = 1;
+		water.mask = new Texture2D(size, size);
+		for (int x = 0; x < size; x++)
+			for (int y = 0; y < size; y++)
+				water.mask.SetPixel(x, y, x == size * 5 / 8 && y >= 2 && y < size - 2 ? new Color(0, 0, 0) : new Color(1, 1, 1));
+		return water;
+	}
+
+	// Two animations that the D key plays forward and back.
+	public static Animation[] Animations () {
+		Scene.Clear();
+		AnimationTrigger trigger = new GameObject("AnimationTrigger").AddComponent<AnimationTrigger>();
+		trigger.animations = new Animation[2];
+		for (int i = 0; i < 2; i++) {
+			trigger.animations[i] = new GameObject("Door" + i).AddComponent<Animation>();
+			trigger.animations[i].clip = new AnimationClip { name = "Open" + i };
+		}
+		return trigger.animations;
+	}
+
+	static Transform MainCamera (Vector3 position) {
+		Camera camera = new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+		camera.transform.position = position;
+		return camera.transform;
 	}
 
 	static Transform Place (string name, Vector3 position) {
