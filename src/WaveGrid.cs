@@ -76,11 +76,11 @@ public class WaveGrid : MonoBehaviour {
 				// A mask texel with red at zero blocks the wave there and is drawn black. The mask
 				// is sampled with grid coordinates, so it is read as at least size by size.
 				if (mask.GetPixel (x, y).r > 0) {
-					// Sums the four diagonal neighbours, halves the total and subtracts this
-					// cell's older value. With diagonals 1, 0, 0, 0 and an old value of 0, the
-					// result is 0.5 before damping.
-					float value = (back [previous + x - 1] + back [previous + x + 1] +
-						back [next + x - 1] + back [next + x + 1]) / 2 - front [current + x];
+					// Sums the four neighbours above, below, left and right, halves the total and
+					// subtracts this cell's older value. With neighbours 1, 0, 0, 0 and an old value
+					// of 0, the result is 0.5 before damping.
+					float value = (back [previous + x] + back [next + x] +
+						back [current + x - 1] + back [current + x + 1]) / 2 - front [current + x];
 					front [current + x] = slowdown * value;
 
 					// Centres the value on mid grey, so a height of 0 gives 0.5. Positive waves
@@ -97,9 +97,9 @@ public class WaveGrid : MonoBehaviour {
 	}
 
 	void PaintPoint (int x, int y) {
-		// Always writes into frame 0, whichever of the two frames is currently front. There is no
-		// bounds check, so a texture coordinate of exactly 1 maps to size and overflows the index.
-		lastTwoFrames [0] [y * size + x] = 1;
+		// Always writes into frame 0, whichever of the two frames is currently front. A texture
+		// coordinate of exactly 1 maps to size and is kept on the last cell.
+		lastTwoFrames [0] [Mathf.Min (y, size - 1) * size + Mathf.Min (x, size - 1)] = 1;
 
 		print (x + " " + y);
 	}

@@ -144,6 +144,10 @@ namespace UnityEngine {
 		}
 	}
 
+	public static class Mathf {
+		public static int Min (int a, int b) { return Math.Min(a, b); }
+	}
+
 	public static class Time {
 		public static float deltaTime;
 	}

@@ -7,11 +7,12 @@ public class WaveGridAndAnimationTests {
 	public void HeldFire1PaintsTheHitCellAndTheMaskBlocksTheRipple () {
 		WaveGrid water = Scenes.Water(16);
 		Scene.RunFrame(0.25f);
-		// textureCoord (0.28, 0.53) maps to cell (4, 8); its diagonal neighbours rise at once.
+		// textureCoord (0.28, 0.53) maps to cell (4, 8); the cells beside it rise at once, the
+		// diagonal ones do not.
 		Scenes.Mouse(-3.5f, 0.5f, "Fire1");
 		Texture2D texture = (Texture2D)water.GetComponent<Renderer>().material.mainTexture;
-		Assert.True(texture.GetPixel(3, 7).r > 0.9f && texture.GetPixel(5, 9).r > 0.9f);
-		Assert.Equal(0.5f, texture.GetPixel(6, 7).r);
+		Assert.True(texture.GetPixel(3, 8).r > 0.9f && texture.GetPixel(4, 9).r > 0.9f);
+		Assert.Equal(0.5f, texture.GetPixel(5, 9).r);
 
 		Scenes.Frames(1.75f);
 		bool moved = false;
