@@ -85,8 +85,8 @@ public class WaveGrid : MonoBehaviour {
 
 					// Centres the value on mid grey, so a height of 0 gives 0.5. Positive waves
 					// render lighter and negative waves darker.
-					float value2 = 0.5f + colorCorrection * slowdown * value;
-					mainTexture.SetPixel (x, y, new Color (value2, value2, value2));
+					float shade = 0.5f + colorCorrection * slowdown * value;
+					mainTexture.SetPixel (x, y, new Color (shade, shade, shade));
 				} else {
 					mainTexture.SetPixel (x, y, new Color (0, 0, 0));
 				}
